@@ -62,8 +62,7 @@ public class AISpawner : MonoBehaviour {
             this.delay *= 0.9f;
         }
 
-        // IsMax uses greater-than, so one seal beyond maxSpawn can exist; a negative maxSpawn
-        // means no limit.
+        // At most maxSpawn seals exist at once; a negative maxSpawn means no limit.
         if (this.timer > this.delay && !IsMax(this.aiSealList.Count))
         {
             SpawnSeals();
@@ -75,8 +74,7 @@ public class AISpawner : MonoBehaviour {
 
     // Method to spawn seals
     void SpawnSeals() {     
-        // Only the first two spawn locations are ever used, so at least two must be assigned.
-        int ran1 = UnityEngine.Random.Range(0, 2);
+        int ran1 = UnityEngine.Random.Range(0, this.spawnLocations.Length);
         int ran2 = UnityEngine.Random.Range(0, this.seals.Length);
         Vector2 spawnPosition = this.spawnLocations[ran1].position;
         GameObject aiSeal = Instantiate(seals[ran2], spawnPosition, Quaternion.Euler(0, 0, 0));
@@ -113,9 +111,8 @@ public class AISpawner : MonoBehaviour {
     //Method to check if something is a null
     private void RemoveEmpty()
     {
-        // Removing while indexing forward skips the element after each removal; the skipped entry
-        // is caught on a later frame.
-        for (int i = 0; i < this.aiSealList.Count; i++)
+        // Indexes backward so a removal does not skip the next entry.
+        for (int i = this.aiSealList.Count - 1; i >= 0; i--)
         {
             GameObject go = this.aiSealList[i];
             if (go == null)
@@ -129,6 +126,6 @@ public class AISpawner : MonoBehaviour {
         if (maxSpawn < 0) {
             return false;
         }
-        return sealNum > this.maxSpawn;
+        return sealNum >= this.maxSpawn;
     }
 }

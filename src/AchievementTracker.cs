@@ -67,17 +67,17 @@ public class AchievementTracker : MonoBehaviour {
         // Writes the counter every frame so the stored value follows the static property without
         // callers saving it.
         PlayerPrefs.SetInt(AchievementTracker.SLAP_COUNTER, SlapCounter);
-        // Milestones fire only on exact equality, so a counter that jumps past 1, 100 or 1000 in
-        // one step never unlocks that achievement.
-        if (SlapCounter == 1 && PlayerPrefs.GetInt(this.achievementCode[0]) == 0) {
+        // A milestone unlocks once the counter reaches or passes it, even when it jumps past it in
+        // one step.
+        if (SlapCounter >= 1 && PlayerPrefs.GetInt(this.achievementCode[0]) == 0) {
             GooglePlayServicesAndGameCenter.instance.UnlockAchievement("YOUR_ACHIEVEMENT_ID_1");
             PlayerPrefs.SetInt(this.achievementCode[0], 1);
         }
-        else if (SlapCounter == 100 && PlayerPrefs.GetInt(this.achievementCode[1]) == 0) {
+        else if (SlapCounter >= 100 && PlayerPrefs.GetInt(this.achievementCode[1]) == 0) {
             GooglePlayServicesAndGameCenter.instance.UnlockAchievement("YOUR_ACHIEVEMENT_ID_3");
             PlayerPrefs.SetInt(this.achievementCode[1], 1);
         }
-        else if (SlapCounter == 1000 && PlayerPrefs.GetInt(this.achievementCode[2]) == 0) {
+        else if (SlapCounter >= 1000 && PlayerPrefs.GetInt(this.achievementCode[2]) == 0) {
             GooglePlayServicesAndGameCenter.instance.UnlockAchievement("YOUR_ACHIEVEMENT_ID_4");
             PlayerPrefs.SetInt(this.achievementCode[2], 1);
         }
@@ -86,9 +86,8 @@ public class AchievementTracker : MonoBehaviour {
     // Track PowerUp achievement
     private void TrackPowerUpPickUp() {
         PlayerPrefs.SetInt(AchievementTracker.POWERUP_COUNTER, PowerupCounter);
-        // Slot 3 guards the second unlock ID; the unlock happens only when exactly 20 power-ups is
-        // reached.
-        if (PowerupCounter == 20 && PlayerPrefs.GetInt(this.achievementCode[3]) == 0) {
+        // Slot 3 guards the second unlock ID; the unlock happens once 20 power-ups are reached.
+        if (PowerupCounter >= 20 && PlayerPrefs.GetInt(this.achievementCode[3]) == 0) {
             GooglePlayServicesAndGameCenter.instance.UnlockAchievement("YOUR_ACHIEVEMENT_ID_2");
             PlayerPrefs.SetInt(this.achievementCode[3], 1);
         }

@@ -45,6 +45,9 @@ public class GameManager : MonoBehaviour {
 	void Update () {
 		currentScene = SceneManager.GetActiveScene ().name;
 
+		if (currentScene != pastScene) {
+			SetMusicForScene ();
+		}
 		pastScene = currentScene;
 	}
 
