@@ -43,7 +43,7 @@ namespace GooglePlayGames {
         public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
 
         public void SignOut() {
-            UnityEngine.Social.localUser = new UnityEngine.SocialPlatforms.LocalUser();
+            UnityEngine.Social.localUser.authenticated = false;
             UnityEngine.Host.Record("Signed out");
         }
     }

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine {
     public static class Host {
@@ -68,7 +67,7 @@ namespace UnityEngine {
             scenes.Clear();
             Records.Clear();
             PlayerPrefs.values.Clear();
-            Social.localUser = new LocalUser();
+            Social.localUser.authenticated = false;
             pendingScene = null;
             activeScene = "";
             time = 0;

@@ -15,8 +15,6 @@ namespace UnityEngine {
         public static Vector2 operator *(Vector2 a, float f) { return new Vector2(a.x * f, a.y * f); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-
-        public override string ToString() { return "(" + this.x + ", " + this.y + ")"; }
     }
 
     public struct Vector3 {
@@ -30,8 +28,6 @@ namespace UnityEngine {
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float f) { return new Vector3(a.x * f, a.y * f, a.z * f); }
-
-        public override string ToString() { return "(" + this.x + ", " + this.y + ", " + this.z + ")"; }
     }
 
     // Rotation is not simulated; the angles are kept as given.
