@@ -62,14 +62,15 @@ public class AITargetSystem : MonoBehaviour
     void ChangeTarget(GameObject target)
     {
 
-        // Sets both the spawner's Target and every seal already in its list, so they agree on one
-        // target.
+        // Sets the spawner's Target and the movement and slap targets of every seal already in its
+        // list, so they agree on one target.
         aiSpawner.Target = target;
 
         for (int i = 0; i < aiSpawner.AiSealList.Count; i++)
         {
             AIMovement temp = aiSpawner.AiSealList[i].GetComponent<AIMovement>();
             temp.target = target;
+            aiSpawner.AiSealList[i].GetComponent<AISlap>().target = target;
         }
     }
 }

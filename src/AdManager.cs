@@ -39,8 +39,12 @@ public class AdManager : MonoBehaviour {
 
     public void ShowBannerAd() {
         string adUnitId = bannerID;
-        // Each call creates a new banner and replaces the previous reference, so only the last
-        // banner can be hidden.
+        // Each call destroys the previous banner and creates a new one, so HideBannerAd reaches the
+        // only banner.
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
         bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
 
         AdRequest request = new AdRequest.Builder().Build();

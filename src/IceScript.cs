@@ -70,7 +70,7 @@ public class IceScript : MonoBehaviour
     /// </summary>
     void Fall()
     {
-        transform.parent.Translate(new Vector3(transform.parent.position.x, -10, 0) * Time.deltaTime);
+        transform.parent.Translate(new Vector3(0, -10, 0) * Time.deltaTime);
     }
 
     /// <summary>

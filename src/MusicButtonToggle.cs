@@ -23,7 +23,7 @@ public class MusicButtonToggle : MonoBehaviour
             isCheckToggleIgnore = musicStatus;
             Debug.Log("check ignore: " + isCheckToggleIgnore);
             GetComponent<Toggle>().isOn = musicStatus;
-            StartCoroutine("ClearIgnoreBool", 0.1f);
+            Invoke("ClearIgnoreBool", 0.1f);
         }
         catch(System.Exception e)
         {

@@ -41,8 +41,9 @@ public class Scoring : MonoBehaviour {
         maxMulti = 1;
         increase = 10;
 
-        // Looks up the ScoreKeeper by object name.
-        scoreKeeper = GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>();
+        // Takes the persistent ScoreKeeper, not a copy in this scene that destroys itself. Before
+        // any keeper has started, it looks one up by object name.
+        scoreKeeper = ScoreKeeper.instance != null ? ScoreKeeper.instance : GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>();
 		
 		scoreText.text = "Score " + score;
 		multText.text = "x" + multiplier;

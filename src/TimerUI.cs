@@ -26,7 +26,8 @@ public class TimerUI : MonoBehaviour
         // Replaces any inspector-assigned text with the one on this object.
         timer = transform.GetComponent<TextMeshProUGUI>();
         timer.text = "00";
-        scoreKeeper = GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>();
+        // The persistent ScoreKeeper, as in Scoring.
+        scoreKeeper = ScoreKeeper.instance != null ? ScoreKeeper.instance : GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>();
 
         audioSource = GetComponent<AudioSource>();
     }

@@ -43,5 +43,6 @@ namespace GoogleMobileAds.Api {
 
         public void LoadAd(AdRequest request) { Host.Record("Banner shown"); }
         public void Hide() { Host.Record("Banner hidden"); }
+        public void Destroy() { Host.Record("Banner destroyed"); }
     }
 }

@@ -134,11 +134,6 @@ namespace UnityEngine {
         public void Invoke(string methodName, float time) {
             Host.invokes.Add((this, methodName, Host.time + time));
         }
-
-        // Calls the named method at once.
-        public void StartCoroutine(string methodName, object value) {
-            this.Call(methodName, value);
-        }
     }
 
     // Positions are offsets from the parent; scale and rotation do not carry to children.

@@ -115,6 +115,7 @@ public class AITests : SceneTest {
         targetSystem.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
         Assert.Same(player, spawner.Target);
         Assert.All(spawner.AiSealList, seal => Assert.Same(player, seal.GetComponent<AIMovement>().target));
+        Assert.All(spawner.AiSealList, seal => Assert.Same(player, seal.GetComponent<AISlap>().target));
 
         targetSystem.SendMessage("OnTriggerExit2D", spawner.AiSealList[0].GetComponent<Collider2D>());
         Assert.Same(player, spawner.Target);
@@ -122,6 +123,7 @@ public class AITests : SceneTest {
         targetSystem.SendMessage("OnTriggerExit2D", player.GetComponent<Collider2D>());
         Assert.Same(GameObject.Find("DefaultTarget"), spawner.Target);
         Assert.All(spawner.AiSealList, seal => Assert.Same(spawner.Target, seal.GetComponent<AIMovement>().target));
+        Assert.All(spawner.AiSealList, seal => Assert.Same(spawner.Target, seal.GetComponent<AISlap>().target));
     }
 
     [Fact]
@@ -141,6 +143,7 @@ public class AITests : SceneTest {
     [Fact]
     public void CrowdedIceFallsAndGoes() {
         GameObject floe = Make("Floe", null);
+        floe.transform.position = new Vector3(3, 0, 0);
         IceScript ice = Make("Ice", floe.transform, typeof(Rigidbody2D), typeof(IceScript)).GetComponent<IceScript>();
         ice.transform.localScale = new Vector3(2, 1, 1);
         ice.limit = 1;
@@ -161,6 +164,8 @@ public class AITests : SceneTest {
         ice.gameObject.SendMessage("OnTriggerEnter2D", seals[1]);
         Step(0.7f);
         Assert.True(floe.transform.position.y < 0);
+        // It falls straight down.
+        Assert.Equal(3, floe.transform.position.x);
         Assert.Equal(ice.transform.localScale.x, ice.GetComponent<Rigidbody2D>().mass);
         Step(1.5f);
         Assert.True(floe == null);

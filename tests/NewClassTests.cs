@@ -54,7 +54,7 @@ public class NewClassTests : SceneTest {
         Menu();
         GameObject.Find("JukeBox").GetComponent<AudioSource>().mute = true;
         UnityEngine.UI.Toggle toggle = GameObject.Find("Music").GetComponent<UnityEngine.UI.Toggle>();
-        Step();
+        Step(0.2f);
 
         // The sync on start does not flip the music.
         Assert.True(toggle.isOn);

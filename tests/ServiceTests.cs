@@ -58,6 +58,7 @@ public class ServiceTests : SceneTest {
         int played = AdManager.numberAdplayed;
 
         first.ShowBannerAd();
+        first.ShowBannerAd();
         first.HideBannerAd();
         first.ShowVideoAd();
         Step(0.4f);
@@ -66,8 +67,8 @@ public class ServiceTests : SceneTest {
         first.PlayUnityVideoAd();
 
         Assert.Equal(played + 1, AdManager.numberAdplayed);
-        Assert.Equal(new[] { "Mobile ads started", "Interstitial loaded", "Banner shown", "Banner hidden", "Interstitial shown",
-            "Interstitial loaded", "Unity video ad shown" }, Host.Records.ToArray());
+        Assert.Equal(new[] { "Mobile ads started", "Interstitial loaded", "Banner shown", "Banner destroyed", "Banner shown",
+            "Banner hidden", "Interstitial shown", "Interstitial loaded", "Unity video ad shown" }, Host.Records.ToArray());
     }
 
     [Fact]

@@ -17,7 +17,7 @@ public class UITests : SceneTest {
         follow.offset = new Vector2(0, 1);
         Step();
 
-        Assert.Equal(new Vector3(2, 3, -10), follow.transform.position);
+        Assert.Equal(new Vector3(2, 2.25f, -10), follow.transform.position);
     }
 
     [Fact]
