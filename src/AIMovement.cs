@@ -15,7 +15,7 @@ public class AIMovement : MonoBehaviour {
 
     Animator animator;
 
-    private float dirTime, jumTime;
+    private float dirTime, jumpTime;
 
     // Main START
     void Start () {
@@ -35,7 +35,7 @@ public class AIMovement : MonoBehaviour {
         grounded = Physics2D.OverlapCircle(groundCheck.position, checkRadius, whatIsGround);
 
         this.dirTime += Time.deltaTime;
-        this.jumTime += Time.deltaTime;
+        this.jumpTime += Time.deltaTime;
 
         // Points from the target to this seal; negating x below moves the seal toward the target.
         Vector2 dir = (transform.position - target.transform.position).normalized;
@@ -49,12 +49,12 @@ public class AIMovement : MonoBehaviour {
                 this.dirTime = 0f;
             }
 
-            if (this.jumTime > this.jumpDelay) {
+            if (this.jumpTime > this.jumpDelay) {
                 rb.AddForce(new Vector2(0, jumpForce));
                 isJump = true;
                 this.jumpDelay = Random.Range(1,3);
 
-                this.jumTime = 0f;
+                this.jumpTime = 0f;
             }
         } else {
             // isJump stays true until the seal leaves the ground, then clears while airborne.
