@@ -74,10 +74,10 @@ public class AISpawner : MonoBehaviour {
 
     // Method to spawn seals
     void SpawnSeals() {     
-        int ran1 = UnityEngine.Random.Range(0, this.spawnLocations.Length);
-        int ran2 = UnityEngine.Random.Range(0, this.seals.Length);
-        Vector2 spawnPosition = this.spawnLocations[ran1].position;
-        GameObject aiSeal = Instantiate(seals[ran2], spawnPosition, Quaternion.Euler(0, 0, 0));
+        int spawnIndex = UnityEngine.Random.Range(0, this.spawnLocations.Length);
+        int sealIndex = UnityEngine.Random.Range(0, this.seals.Length);
+        Vector2 spawnPosition = this.spawnLocations[spawnIndex].position;
+        GameObject aiSeal = Instantiate(seals[sealIndex], spawnPosition, Quaternion.Euler(0, 0, 0));
         this.aiSealList.Add(aiSeal);
         
         AIMovement movement = aiSeal.GetComponent<AIMovement>();
