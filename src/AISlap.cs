@@ -33,12 +33,12 @@ public class AISlap : MonoBehaviour
 
     void Slap()
     {
-        Rigidbody2D rb = this.target.GetComponent<Rigidbody2D>();
+        this.targetRb = this.target.GetComponent<Rigidbody2D>();
 
         // Only the horizontal sign matters, so the target is pushed away from this seal and lifted
         // by the same force.
-        Vector2 neg = new Vector2(this.target.transform.position.x - this.transform.position.x, 0).normalized;
+        Vector2 direction = new Vector2(this.target.transform.position.x - this.transform.position.x, 0).normalized;
 
-        rb.AddForce(new Vector2(neg.x * slapForce, slapForce));
+        this.targetRb.AddForce(new Vector2(direction.x * slapForce, slapForce));
     }
 }
