@@ -68,8 +68,7 @@ public class AITargetSystem : MonoBehaviour
 
         for (int i = 0; i < aiSpawner.AiSealList.Count; i++)
         {
-            AIMovement temp = aiSpawner.AiSealList[i].GetComponent<AIMovement>();
-            temp.target = target;
+            aiSpawner.AiSealList[i].GetComponent<AIMovement>().target = target;
             aiSpawner.AiSealList[i].GetComponent<AISlap>().target = target;
         }
     }

@@ -38,14 +38,13 @@ public class AdManager : MonoBehaviour {
     }
 
     public void ShowBannerAd() {
-        string adUnitId = bannerID;
         // Each call destroys the previous banner and creates a new one, so HideBannerAd reaches the
         // only banner.
         if (bannerView != null)
         {
             bannerView.Destroy();
         }
-        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
+        bannerView = new BannerView(bannerID, AdSize.Banner, AdPosition.Bottom);
 
         AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);

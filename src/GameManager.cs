@@ -91,10 +91,8 @@ public class GameManager : MonoBehaviour {
 	{
         // While MusicButtonToggle is syncing its Toggle to the saved mute state, this call is
         // skipped so the sync does not flip the music.
-        bool ignoreToggle = MusicButtonToggle.isCheckToggleIgnore;
-
         Debug.Log("Toggle music");
-		if(!ignoreToggle)
+		if(!MusicButtonToggle.isCheckToggleIgnore)
         {
             musicPlayer.ToggleMusic();
         }

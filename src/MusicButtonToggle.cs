@@ -16,8 +16,7 @@ public class MusicButtonToggle : MonoBehaviour
         try
         {
             //toggle the music button.
-            GameManager temp = GameManager.instance;
-            bool musicStatus = temp.MusicPlayer.IsMute; ;
+            bool musicStatus = GameManager.instance.MusicPlayer.IsMute;
             // Setting isOn fires onValueChanged when the value changes, which calls
             // GameManager.MusicToggle. This flag makes that call skip the toggle.
             isCheckToggleIgnore = musicStatus;

@@ -88,10 +88,8 @@ public class Scoring : MonoBehaviour {
 		if (comboText.enabled) {
 			comboTime += Time.deltaTime;
 
-			Color originColor = comboText.color;
 			// Replaced every frame with a new random opaque color.
-			originColor = new Color (Random.value, Random.value, Random.value, 1);
-			comboText.color = originColor;
+			comboText.color = new Color (Random.value, Random.value, Random.value, 1);
 
             //RGB flashing combo text
             if (comboTime > 1.25f)
