@@ -189,4 +189,80 @@ public class AITests : SceneTest {
         Step();
         Assert.Equal("LevelRecap", SceneManager.GetActiveScene().name);
     }
+
+    [Fact]
+    public void MovingSealFacesItsWayOfTravelAndKeepsItsSize() {
+        GameObject seal = Seal(Make("Target", null));
+        Rigidbody2D rb = seal.GetComponent<Rigidbody2D>();
+        Step();
+
+        rb.velocity = new Vector2(-3, 1);
+        Step();
+        Assert.Equal(new Vector3(-1, 1, 1), seal.transform.localScale);
+        // Off the ground the seal keeps its velocity.
+        Assert.Equal(new Vector2(-3, 1), rb.velocity);
+
+        rb.velocity = new Vector2(2, 0);
+        Step();
+        Assert.Equal(new Vector3(1, 1, 1), seal.transform.localScale);
+
+        rb.velocity = new Vector2(0, 0);
+        Step();
+        Assert.Equal(1, seal.transform.localScale.x);
+    }
+
+    [Fact]
+    public void SpawnPlacesAParticleSpawnCopyAtTheSpawnLocation() {
+        Round();
+        Step(1.1f);
+
+        GameObject particle = GameObject.Find("ParticleSpawn(Clone)");
+        Assert.NotNull(particle);
+        Assert.Contains(particle.transform.position, new[] { new Vector3(-5, 3, 0), new Vector3(5, 3, 0) });
+    }
+
+    [Fact]
+    public void OnePassRemovesEveryDestroyedSeal() {
+        Round();
+        AISpawner spawner = GameObject.Find("Spawner").GetComponent<AISpawner>();
+        spawner.delay = 0;
+        spawner.particleHandler = null;
+        Step(0.06f);
+        Assert.Equal(3, spawner.AiSealList.Count);
+
+        spawner.maxSpawn = 0;
+        Object.Destroy(spawner.AiSealList[0]);
+        Object.Destroy(spawner.AiSealList[1]);
+        Step(0.04f);
+
+        Assert.Single(spawner.AiSealList);
+        Assert.True(spawner.AiSealList[0] != null);
+    }
+
+    [Fact]
+    public void AtMostMaxSpawnSealsAreAlive() {
+        Round();
+        AISpawner spawner = GameObject.Find("Spawner").GetComponent<AISpawner>();
+        spawner.delay = 0;
+        spawner.maxSpawn = 2;
+        Step(0.2f);
+
+        Assert.Equal(2, spawner.AiSealList.Count);
+    }
+
+    [Fact]
+    public void SealsArePickedFromEverySpawnLocation() {
+        Round();
+        AISpawner spawner = GameObject.Find("Spawner").GetComponent<AISpawner>();
+        spawner.delay = 0;
+        spawner.maxSpawn = -1;
+        Transform third = Make("SpawnHigh", null).transform;
+        third.position = new Vector3(0, 20, 0);
+        spawner.spawnLocations = new Transform[] { spawner.spawnLocations[0], spawner.spawnLocations[1], third };
+        // Heavy seals stay where they were spawned.
+        spawner.seals[0].GetComponent<Rigidbody2D>().mass = 1e12f;
+        Step(0.8f);
+
+        Assert.Contains(spawner.AiSealList, seal => seal.transform.position.y == 20);
+    }
 }

@@ -117,4 +117,54 @@ public class ServiceTests : SceneTest {
         Assert.Equal(30, keeper.highScore);
         Assert.Equal("Evrofen", keeper.PreviousSceneName);
     }
+
+    [Fact]
+    public void GameManagerPlaysMusicWhenARoundSceneLoadsButNotOnTheRecap() {
+        Make("GameManager", null, typeof(GameManager));
+        AudioSource music = Make("JukeBox", null, typeof(AudioSource), typeof(MusicPlayer)).GetComponent<AudioSource>();
+        music.clip = Clip("Theme");
+        Step();
+
+        SceneManager.LoadScene("LevelRecap");
+        Step(0.1f);
+        Assert.False(music.isPlaying);
+
+        SceneManager.LoadScene("Seltevik");
+        Step(0.1f);
+        Assert.True(music.isPlaying);
+    }
+
+    [Fact]
+    public void AchievementsUnlockWhenACounterPassesItsMilestoneBetweenFrames() {
+        Make("AchievementTracker", null, typeof(AchievementTracker));
+        Make("GooglePlayServicesAndGameCenter", null, typeof(GooglePlayServicesAndGameCenter));
+        Step();
+        GooglePlayServicesAndGameCenter.instance.Login();
+
+        AchievementTracker.SlapCounter += 2;
+        AchievementTracker.PowerupCounter += 21;
+        Step();
+
+        Assert.Contains("Achievement YOUR_ACHIEVEMENT_ID_1 at 100%", Host.Records);
+        Assert.Contains("Achievement YOUR_ACHIEVEMENT_ID_2 at 100%", Host.Records);
+    }
+
+    [Fact]
+    public void SignedInClicksAndAHigherScoreReachTheGameServices() {
+        Menu();
+        GameObject achievements = Make("Achievements", null, typeof(Button), typeof(AchievementButton));
+        GameObject logout = Make("Logout", null, typeof(Button), typeof(LogoutButton));
+        Step();
+        Host.Records.Clear();
+
+        Click(GameObject.Find("Login"));
+        Assert.True(GooglePlayServicesAndGameCenter.IsConnectedToGameServices);
+        Click(achievements);
+        ScoreKeeper.instance.score = 50;
+        ScoreKeeper.instance.UpdateScore();
+        Click(logout);
+
+        Assert.False(GooglePlayServicesAndGameCenter.IsConnectedToGameServices);
+        Assert.Equal(new[] { "Signed in", "Achievements shown", "Score 50 posted to YOUR_LEADERBOARD_ID", "Signed out" }, Host.Records.ToArray());
+    }
 }

@@ -210,4 +210,36 @@ public class UITests : SceneTest {
         Assert.Equal(40, keeper.highScore);
         Assert.Contains("Banner shown", Host.Records);
     }
+
+    [Fact]
+    public void ShowMenuClosesTheOpenMenuAndOpensTheNewOne() {
+        Menu();
+        Step();
+        Menu main = GameObject.Find("MainMenu").GetComponent<Menu>();
+        Menu options = GameObject.Find("OptionsMenu").GetComponent<Menu>();
+        Assert.True(main.IsOpen);
+
+        GameObject.Find("Menus").GetComponent<AnimationScript>().ShowMenu(options);
+
+        Assert.False(main.IsOpen);
+        Assert.True(options.IsOpen);
+        Assert.True(options.GetComponent<Animator>().GetBool("IsOpen"));
+    }
+
+    [Fact]
+    public void MusicToggleTakesTheSavedStateThenAClickFlipsTheMusic() {
+        Menu();
+        GameObject.Find("JukeBox").GetComponent<AudioSource>().mute = true;
+        Toggle toggle = GameObject.Find("Music").GetComponent<Toggle>();
+        Step(0.2f);
+
+        // The sync on start does not flip the music.
+        Assert.True(toggle.isOn);
+        Assert.True(GameManager.instance.MusicPlayer.IsMute);
+
+        toggle.isOn = false;
+        Assert.False(GameManager.instance.MusicPlayer.IsMute);
+        toggle.isOn = true;
+        Assert.True(GameManager.instance.MusicPlayer.IsMute);
+    }
 }
